@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Net;
 using System.Reflection;
 using System.Windows.Threading;
 using AppLimit.NetSparkle;
@@ -18,6 +20,7 @@ namespace SquirrelsWPFObjects
         private static Assembly    CallingAssembly     = null;
         private static String      CallingAssemblyName = null;
         private static Boolean     UpdaterInitialized  = false;
+        private static String      UpdateEndpointUrl   = null;
 
         public  static Boolean            SendStatsUpdate     = false;
         public  static Dispatcher         UiThreadDispatcher;
@@ -92,6 +95,7 @@ namespace SquirrelsWPFObjects
                 SparkleInstance = new Sparkle( UpdateEndpointUrl32, CallingAssemblyName );
             }
 
+            UpdateEndpointUrl  = SquirrelsWindowsEnvironment.Is64BitOs ? UpdateEndpointUrl64 : UpdateEndpointUrl32;
             UpdaterInitialized = true;
 
             return true;
@@ -184,9 +188,28 @@ namespace SquirrelsWPFObjects
 
 
         // https://github.com/NetSparkleUpdater/NetSparkle/wiki/Stats-reporting
+        // The system profile goes as query parameters of a GET to the update endpoint in use.
         private static void SendUpdateStats()
         {
-            throw new NotImplementedException( "Updating stats not yet implemented" );
+            AssemblyName callingAssemblyName = CallingAssembly.GetName();
+            String       statsUrl            = UpdateEndpointUrl + ( UpdateEndpointUrl.Contains( "?" ) ? "&" : "?" )
+                                             + "appName="    + Uri.EscapeDataString( callingAssemblyName.Name )
+                                             + "&appVersion=" + Uri.EscapeDataString( callingAssemblyName.Version.ToString() )
+                                             + "&osVersion="  + Uri.EscapeDataString( Environment.OSVersion.VersionString )
+                                             + "&cpu64bit="   + ( SquirrelsWindowsEnvironment.Is64BitOs ? "1" : "0" )
+                                             + "&lang="       + Uri.EscapeDataString( CultureInfo.CurrentCulture.TwoLetterISOLanguageName );
+
+            try
+            {
+                using ( WebClient client = new WebClient() )
+                {
+                    client.DownloadString( statsUrl );
+                }
+            }
+            catch ( Exception ex )
+            {
+                SquirrelsCommonLogger.WriteLine( "[UX] [Updates] ERROR: Unable to send stats. Exception: " + ex.Message );
+            }
         }
     }
 }
