@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-internal partial class Module1
+internal partial class NativeMethods
 {
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, al.__clr_placement_new_t __unnamed002)
   {

@@ -28,6 +28,24 @@ namespace Zaltefen
             GC.KeepAlive(this);
         }
 
+        /// <summary>
+        /// The native licence client answers through ejx or ejy, with selfContext as their context.
+        /// </summary>
+        unsafe public void Validate(String key)
+        {
+            NativeMethods.SQLicenseValidate(key, &NativeMethods.ejx, &NativeMethods.ejy, selfContext);
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// The native licence client answers through ejv or ejw, with selfContext as their context.
+        /// </summary>
+        unsafe public void PhoneHome(String key)
+        {
+            NativeMethods.SQLicensePhoneHome(key, &NativeMethods.ejv, &NativeMethods.ejw, selfContext);
+            GC.KeepAlive(this);
+        }
+
         public ISQLicenseValidationCallback GetNativeCallback()
         {
             return this.callback;
