@@ -92,7 +92,7 @@ namespace Tests
             this.server = server;
         }
 
-        private static String CaptureOutput(Action action)
+        internal static String CaptureOutput(Action action)
         {
             TextWriter console = Console.Out;
             StringWriter output = new StringWriter();

@@ -12,29 +12,13 @@ namespace Tests
 {
     public class ZaltefenTests
     {
-        private static String CaptureOutput(Action action)
-        {
-            TextWriter console = Console.Out;
-            StringWriter output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            return output.ToString();
-        }
-
         [Fact]
         public void Logger_WritesMessagesAsSevereAsItsLevel()
         {
             StringWriter trace = new StringWriter();
             TextWriterTraceListener listener = new TextWriterTraceListener(trace);
             Trace.Listeners.Add(listener);
-            String output = CaptureOutput(() =>
+            String output = SquirrelsUpdaterTests.CaptureOutput(() =>
             {
                 CLRLogger.EnableConsoleOutput();
                 CLRLogger.EnableSystemOutput();
