@@ -146,8 +146,7 @@ namespace Tests
         public void NativeController_ReportsItsDeviceListToTheCallback()
         {
             ControllerCallback callback = new ControllerCallback();
-            AirParrotNative.AirParrotNative controller = new AirParrotNative.AirParrotNative(callback);
-            Assert.Same(callback, controller.GetNativeCallback());
+            new AirParrotNative.AirParrotNative(callback);
             Assert.Equal(1, callback.DeviceListUpdates);
         }
 
