@@ -10,7 +10,7 @@ internal partial class NativeMethods
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool dxj(_GUID* guidOne, _GUID* guidOther)
+  internal static unsafe bool GUIDEquals(_GUID* guidOne, _GUID* guidOther)
   {
     int isEqual;
     if (IsEqualGUID(guidOne, guidOther) == 0)
@@ -24,19 +24,19 @@ internal partial class NativeMethods
     return isEqual != 0;
   }
 
-  internal static unsafe void dxs(std.exception_ptr* a)
+  internal static unsafe void ExceptionPtrDestroy(std.exception_ptr* a)
   {
     __ExceptionPtrDestroy(a);
   }
 
   [SpecialName]
-  internal static unsafe std.exception_ptr* dxt(std.exception_ptr* a, std.exception_ptr* _Rhs)
+  internal static unsafe std.exception_ptr* ExceptionPtrAssign(std.exception_ptr* a, std.exception_ptr* _Rhs)
   {
     __ExceptionPtrCopy(a, _Rhs);
     return a;
   }
 
-  internal static unsafe std._Iterator_base12* dxx(std._Iterator_base12* a, std._Iterator_base12* _Right)
+  internal static unsafe std._Iterator_base12* IteratorBaseAssign(std._Iterator_base12* a, std._Iterator_base12* _Right)
   {
     *(long*)a = *(long*)_Right;
     return a;
@@ -182,7 +182,7 @@ internal partial class NativeMethods
     ebm(a);
   }
 
-  internal static unsafe sbyte* ebd(msclr.interop.details.lp* a)
+  internal static unsafe sbyte* CharBufferRelease(msclr.interop.details.char_buffer* a)
   {
     // Reading and clearing the stored pointer hands ownership to the caller, so the holder will
     // not release the same memory a second time.
@@ -191,19 +191,19 @@ internal partial class NativeMethods
     return (sbyte*)pointer;
   }
 
-  internal static unsafe sbyte* ebe(msclr.interop.details.lp* a)
+  internal static unsafe sbyte* CharBufferGet(msclr.interop.details.char_buffer* a)
   {
     return (sbyte*)(*(long*)a);
   }
 
-  internal static unsafe void ebf(msclr.interop.details.lp* a)
+  internal static unsafe void CharBufferDestroy(msclr.interop.details.char_buffer* a)
   {
-    enk(*(long*)a);
+    DeleteArray(*(long*)a);
   }
 
-  internal static unsafe msclr.interop.details.lp* ebg(msclr.interop.details.lp* a, ulong _size)
+  internal static unsafe msclr.interop.details.char_buffer* CharBufferCreate(msclr.interop.details.char_buffer* a, ulong _size)
   {
-    *(long*)a = enl(_size);
+    *(long*)a = NewArray(_size);
     return a;
   }
 
@@ -305,7 +305,7 @@ internal partial class NativeMethods
     return long.MaxValue;
   }
 
-  internal static unsafe void* ecv(ulong _Bytes)
+  internal static unsafe void* DefaultAllocate(ulong _Bytes)
   {
     return @new(_Bytes);
   }
@@ -338,23 +338,23 @@ internal partial class NativeMethods
     return a;
   }
 
-  internal static unsafe std.fo* edu(google.protobuf.@internal.ArenaStringPtr* a)
+  internal static unsafe std.basic_string* ArenaStringPtrGet(google.protobuf.@internal.ArenaStringPtr* a)
   {
-    return (std.fo*)(*(long*)a);
+    return (std.basic_string*)(*(long*)a);
   }
 
-  internal static unsafe extensions.core_api.cast_channel.CastMessage* eea(extensions.core_api.cast_channel.CastMessage* a, extensions.core_api.cast_channel.CastMessage* from)
+  internal static unsafe extensions.core_api.cast_channel.CastMessage* CastMessageCopyAssign(extensions.core_api.cast_channel.CastMessage* a, extensions.core_api.cast_channel.CastMessage* from)
   {
     // Copying a message onto itself is skipped, so the copy never reads from storage it is
     // overwriting.
     if ((long)a != (long)from)
     {
-      eog(a, from);
+      CastMessageCopyFrom(a, from);
     }
     return a;
   }
 
-  internal static unsafe google.protobuf.Arena* eeb(extensions.core_api.cast_channel.CastMessage* a)
+  internal static unsafe google.protobuf.Arena* CastMessageGetArena(extensions.core_api.cast_channel.CastMessage* a)
   {
     return (google.protobuf.Arena*)0L;
   }
@@ -403,68 +403,68 @@ internal partial class NativeMethods
     return 3004000;
   }
 
-  internal static unsafe std.fo* eex(google.protobuf.@internal.pu* a)
+  internal static unsafe std.basic_string* eex(google.protobuf.@internal.pu* a)
   {
-    return (std.fo*)a;
+    return (std.basic_string*)a;
   }
 
-  internal static unsafe std.fo* fud(std.fo* a, std.fo* _Right)
+  internal static unsafe std.basic_string* StringAssign(std.basic_string* a, std.basic_string* _Right)
   {
     // A self-assignment check must come before the clearing step, because clearing the target
     // first would destroy the source when both are the same object.
     if ((long)a != (long)_Right)
     {
-      efn(a);
-      efs(a, _Right);
+      StringClear(a);
+      StringAssignContents(a, _Right);
     }
     return a;
   }
 
-  internal static unsafe void efk(std.fv* a)
+  internal static unsafe void CompressedPairDestroy(std._Compressed_pair* a)
   {
   }
 
-  internal static unsafe void efl(std.fz* a)
+  internal static unsafe void StringValDestroy(std._String_val* a)
   {
   }
 
-  internal static unsafe std.gb* efm(std.fo* a)
+  internal static unsafe std.allocator* efm(std.basic_string* a)
   {
-    return (std.gb*)a;
+    return (std.allocator*)a;
   }
 
-  internal static unsafe std.gb* fuf(std.fo* a)
+  internal static unsafe std.allocator* fuf(std.basic_string* a)
   {
-    return (std.gb*)a;
+    return (std.allocator*)a;
   }
 
-  internal static unsafe void eft(std.fo* a, std.fo* _Right, std._Equal_allocators __unnamed001)
+  internal static unsafe void StringAssignEqualAllocators(std.basic_string* a, std.basic_string* _Right, std._Equal_allocators __unnamed001)
   {
-    efn(a);
-    efs(a, _Right);
+    StringClear(a);
+    StringAssignContents(a, _Right);
   }
 
-  internal static unsafe void efu(std.fz._Bxty* a)
+  internal static unsafe void BxtyDestroy(std._String_val._Bxty* a)
   {
   }
 
-  internal static unsafe std.gb* efx(std.gb* a, std.gb* _Al)
+  internal static unsafe std.allocator* AllocatorCopy(std.allocator* a, std.allocator* _Al)
   {
     return a;
   }
 
-  internal static unsafe void efy(sbyte* _Left, sbyte* _Right)
+  internal static unsafe void CharTraitsAssign(sbyte* _Left, sbyte* _Right)
   {
     *_Left = *_Right;
   }
 
-  internal static unsafe sbyte* ega(sbyte* _First1, sbyte* _First2, ulong _Count)
+  internal static unsafe sbyte* CharTraitsMove(sbyte* _First1, sbyte* _First2, ulong _Count)
   {
     memmove(_First1, _First2, _Count);
     return _First1;
   }
 
-  internal static unsafe ulong* egc(ulong* _Left, ulong* _Right)
+  internal static unsafe ulong* Max(ulong* _Left, ulong* _Right)
   {
     ulong* larger;
     // On equal values the left pointer is returned, and the comparison is unsigned.
@@ -479,26 +479,26 @@ internal partial class NativeMethods
     return larger;
   }
 
-  internal static unsafe std.gb* egd(std.fv* a)
+  internal static unsafe std.allocator* egd(std._Compressed_pair* a)
   {
-    return (std.gb*)a;
+    return (std.allocator*)a;
   }
 
-  internal static unsafe std.gb* fug(std.fv* a)
+  internal static unsafe std.allocator* fug(std._Compressed_pair* a)
   {
-    return (std.gb*)a;
+    return (std.allocator*)a;
   }
 
-  internal static unsafe void ege(std.fo* a, std.fo* _Right)
+  internal static unsafe void ege(std.basic_string* a, std.basic_string* _Right)
   {
   }
 
-  internal static unsafe ulong egf(std.fo* a)
+  internal static unsafe ulong StringMaxSize(std.basic_string* a)
   {
     return 9223372036854775807UL;
   }
 
-  internal static unsafe sbyte* egi(std.gb* a, ulong _Count)
+  internal static unsafe sbyte* AllocatorAllocate(std.allocator* a, ulong _Count)
   {
     void* buffer;
     // Requests of 4096 bytes or more go through a separate allocator, and smaller nonzero requests
@@ -506,7 +506,7 @@ internal partial class NativeMethods
     // null buffer for empty strings.
     if (_Count >= 4096uL)
     {
-      buffer = ehr(_Count);
+      buffer = AllocateLarge(_Count);
     }
     else if (_Count != 0uL)
     {
@@ -519,12 +519,12 @@ internal partial class NativeMethods
     return (sbyte*)buffer;
   }
 
-  internal static unsafe ulong egk(std.gb* A_0)
+  internal static unsafe ulong AllocatorMaxSize(std.allocator* A_0)
   {
     return ulong.MaxValue;
   }
 
-  internal static unsafe std.fo* egl(std.fo* _Arg)
+  internal static unsafe std.basic_string* egl(std.basic_string* _Arg)
   {
     return _Arg;
   }
@@ -534,7 +534,7 @@ internal partial class NativeMethods
     return _Arg;
   }
 
-  internal static unsafe ulong* egn(ulong* _Left, ulong* _Right)
+  internal static unsafe ulong* Min(ulong* _Left, ulong* _Right)
   {
     ulong* smaller;
     // On equal values the left pointer is returned, so ties resolve to the left argument just as
@@ -550,17 +550,17 @@ internal partial class NativeMethods
     return smaller;
   }
 
-  internal static unsafe std.fo* egq(std.fo* _Val)
+  internal static unsafe std.basic_string* egq(std.basic_string* _Val)
   {
     return _Val;
   }
 
-  internal static unsafe std.fo* egs(std.fo* _Val)
+  internal static unsafe std.basic_string* egs(std.basic_string* _Val)
   {
     return _Val;
   }
 
-  internal static unsafe std.gb* egt(std.gb* _Arg)
+  internal static unsafe std.allocator* egt(std.allocator* _Arg)
   {
     return _Arg;
   }
@@ -569,12 +569,12 @@ internal partial class NativeMethods
   {
   }
 
-  internal static unsafe std.fz* egx(std.fz* _Val)
+  internal static unsafe std._String_val* egx(std._String_val* _Val)
   {
     return _Val;
   }
 
-  internal static unsafe void egz(std.gb* _Left, std.gb* _Right)
+  internal static unsafe void egz(std.allocator* _Left, std.allocator* _Right)
   {
   }
 
@@ -588,11 +588,11 @@ internal partial class NativeMethods
     *(long*)_Obj = *(long*)a;
   }
 
-  internal static unsafe void ehc(std.gb* _Left, std.gb* _Right)
+  internal static unsafe void ehc(std.allocator* _Left, std.allocator* _Right)
   {
   }
 
-  internal static unsafe std.fz* ehd(std.fz* _Val)
+  internal static unsafe std._String_val* ehd(std._String_val* _Val)
   {
     return _Val;
   }
@@ -602,13 +602,13 @@ internal partial class NativeMethods
     return _Count;
   }
 
-  internal static unsafe void* ehf(ulong _Bytes)
+  internal static unsafe void* Allocate(ulong _Bytes)
   {
     // Same size split as the buffer allocator above: 4096 bytes and up go through the separate
     // path, and zero returns null.
     if (_Bytes >= 4096uL)
     {
-      return ehr(_Bytes);
+      return AllocateLarge(_Bytes);
     }
     if (_Bytes != 0uL)
     {
@@ -617,18 +617,18 @@ internal partial class NativeMethods
     return (void*)0L;
   }
 
-  internal static unsafe std.gb* ehi(std.gb* a)
+  internal static unsafe std.allocator* ehi(std.allocator* a)
   {
     return a;
   }
 
-  internal static unsafe std.fz._Bxty* ehl(std.fz._Bxty* a)
+  internal static unsafe std._String_val._Bxty* BxtyCreate(std._String_val._Bxty* a)
   {
     *(long*)a = 0L;
     return a;
   }
 
-  internal static unsafe std.gb* ehm(std.gb* _Arg)
+  internal static unsafe std.allocator* ehm(std.allocator* _Arg)
   {
     return _Arg;
   }
@@ -774,11 +774,11 @@ internal partial class NativeMethods
     return parsed;
   }
 
-  internal static unsafe void ejl(_DNSServiceRef_t* inServiceRef, uint inFlags, uint inIFI, int inError, sbyte* inName, sbyte* inType, sbyte* inDomain, void* inContext)
+  internal static unsafe void _SQMDNSEnumerateBrowseCallback(_DNSServiceRef_t* inServiceRef, uint inFlags, uint inIFI, int inError, sbyte* inName, sbyte* inType, sbyte* inDomain, void* inContext)
   {
     // The DNS-SD context pointer is the enumerator that registered the browse. The trailing zero
     // fills an extra parameter that this entry point does not use.
-    ejk(inServiceRef, inFlags, inIFI, inError, inName, inType, inDomain, (_SQMDNSEnumerate*)inContext, 0L);
+    SQMDNSEnumerateBrowseReply(inServiceRef, inFlags, inIFI, inError, inName, inType, inDomain, (_SQMDNSEnumerate*)inContext, 0L);
   }
 
   internal static unsafe void SQMDNSEnumerateCheckoutSuspectedLostDevice(_SQMDNSEnumerate* self, __APDevice* device)
@@ -800,7 +800,7 @@ internal partial class NativeMethods
     return _Where;
   }
 
-  internal static unsafe string ejp(sbyte* charArray)
+  internal static unsafe string ManagedStringFromCharArray(sbyte* charArray)
   {
     string result;
     // A null C string maps to a null managed string instead of throwing.
@@ -815,7 +815,7 @@ internal partial class NativeMethods
     return result;
   }
 
-  internal static unsafe string ejq(_SQString* sqString)
+  internal static unsafe string ManagedStringFromSQString(_SQString* sqString)
   {
     string result = null;
     // An empty string, a null pointer, or an object that is not of string type all give null. The
@@ -908,12 +908,12 @@ internal partial class NativeMethods
     return _time64(_Time);
   }
 
-  internal static unsafe void ekm(Gdiplus.GraphicsPath* a, Gdiplus.GpPath* nativePath)
+  internal static unsafe void GraphicsPathSetNativePath(Gdiplus.GraphicsPath* a, Gdiplus.GpPath* nativePath)
   {
     *(long*)a = (long)nativePath;
   }
 
-  internal static unsafe void eko(__APConnectionController* controller, void* context)
+  internal static unsafe void _APConnectionControllerDidUpdateAvailableDeviceListCallback(__APConnectionController* controller, void* context)
   {
     // The context is a GCHandle to the managed native wrapper, and the same lifetime rule applies
     // as for the license callbacks.

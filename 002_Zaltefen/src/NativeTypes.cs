@@ -25,10 +25,10 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] struct _Fake_proxy_ptr_impl { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] struct _Equal_allocators { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] struct ou { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] struct fo { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] struct fv { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] struct gb { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] struct fz
+    [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] struct basic_string { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] struct _Compressed_pair { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] struct allocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] struct _String_val
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct _Bxty { private Int64 buffer; }
     }
@@ -36,7 +36,7 @@ namespace std
 
 namespace msclr.interop.details
 {
-    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] struct lp { private Int64 buffer; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] struct char_buffer { private Int64 buffer; }
 }
 
 namespace google.protobuf

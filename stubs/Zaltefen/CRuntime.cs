@@ -22,18 +22,18 @@ internal partial class NativeMethods
   }
 
   // The large-block allocator; its blocks are freed like any other.
-  internal static unsafe void* ehr(ulong _Bytes)
+  internal static unsafe void* AllocateLarge(ulong _Bytes)
   {
     return @new(_Bytes);
   }
 
   // new[] and delete[] of the marshal buffer, which the module holds as a 64-bit value.
-  internal static unsafe long enl(ulong _Size)
+  internal static unsafe long NewArray(ulong _Size)
   {
     return (long)@new(_Size);
   }
 
-  internal static unsafe void enk(long _Block)
+  internal static unsafe void DeleteArray(long _Block)
   {
     free((void*)_Block);
   }

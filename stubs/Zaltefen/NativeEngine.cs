@@ -12,9 +12,9 @@ internal partial class NativeMethods
   internal static unsafe void __ExceptionPtrCopy(std.exception_ptr* a, std.exception_ptr* _Rhs) { }
   internal static unsafe void ebk(std.lm* a) { }
   internal static unsafe void ebm(std.lo* a) { }
-  internal static unsafe void efn(std.fo* a) { }
-  internal static unsafe void efs(std.fo* a, std.fo* _Right) { }
-  internal static unsafe void eog(extensions.core_api.cast_channel.CastMessage* a, extensions.core_api.cast_channel.CastMessage* from) { }
+  internal static unsafe void StringClear(std.basic_string* a) { }
+  internal static unsafe void StringAssignContents(std.basic_string* a, std.basic_string* _Right) { }
+  internal static unsafe void CastMessageCopyFrom(extensions.core_api.cast_channel.CastMessage* a, extensions.core_api.cast_channel.CastMessage* from) { }
   internal static unsafe void _Finalize(extensions.core_api.cast_channel.CastMessage* a) { }
   internal static unsafe void SocketSetClose(_SQSocketSet* socketSet) { }
   internal static unsafe void SQTimerDestroy(_SQTimer* timer) { }
@@ -28,7 +28,7 @@ internal partial class NativeMethods
   internal static unsafe void APOCastMediaConnectionSetError(_APOCastMediaConnection* self) { }
   internal static unsafe void SQMDNSEnumerateStopInternal(_SQMDNSEnumerate* self, int notify) { }
   internal static unsafe bool _SQMDNSParseMirroringMDNSRecord(__APDevice* device, byte* bytes, ulong length) { return false; }
-  internal static unsafe void ejk(_DNSServiceRef_t* inServiceRef, uint inFlags, uint inIFI, int inError, sbyte* inName, sbyte* inType, sbyte* inDomain, _SQMDNSEnumerate* self, long unused) { }
+  internal static unsafe void SQMDNSEnumerateBrowseReply(_DNSServiceRef_t* inServiceRef, uint inFlags, uint inIFI, int inError, sbyte* inName, sbyte* inType, sbyte* inDomain, _SQMDNSEnumerate* self, long unused) { }
 
   internal static unsafe _SQHTTPRequestManager* SQHTTPRequestManagerCreate()
   {

@@ -5,7 +5,7 @@ namespace AirParrotNative
 {
     /// <summary>
     /// Managed side of the native connection controller, which reports to the caller's callback
-    /// through eko.
+    /// through _APConnectionControllerDidUpdateAvailableDeviceListCallback.
     /// </summary>
     public class AirParrotNative
     {
@@ -19,7 +19,7 @@ namespace AirParrotNative
             // As in SQLicenseValidation, the GCHandle is the native context and is never freed.
             voidContextHandle = GCHandle.Alloc(this);
             selfContext = ((IntPtr)voidContextHandle).ToPointer();
-            NativeMethods.APConnectionControllerCreate(&NativeMethods.eko, selfContext);
+            NativeMethods.APConnectionControllerCreate(&NativeMethods._APConnectionControllerDidUpdateAvailableDeviceListCallback, selfContext);
         }
 
         public IAirParrotNativeCallback GetNativeCallback()
