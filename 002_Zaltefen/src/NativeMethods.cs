@@ -12,16 +12,7 @@ internal partial class NativeMethods
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool GUIDEquals(_GUID* guidOne, _GUID* guidOther)
   {
-    int isEqual;
-    if (IsEqualGUID(guidOne, guidOther) == 0)
-    {
-      isEqual = 0;
-    }
-    else
-    {
-      isEqual = 1;
-    }
-    return isEqual != 0;
+    return IsEqualGUID(guidOne, guidOther) != 0;
   }
 
   internal static unsafe void ExceptionPtrDestroy(std.exception_ptr* a)
@@ -86,20 +77,20 @@ internal partial class NativeMethods
   {
   }
 
-  internal static unsafe void APHLSAVIOBufferDestroy(_APHLSAVIOBuffer* buffer, byte preserverBuffer)
+  internal static unsafe void APHLSAVIOBufferDestroy(_APHLSAVIOBuffer* buffer, byte preserveBuffer)
   {
     // The first field of the buffer struct holds the data pointer. The data is freed only when the
     // caller does not ask to keep it, while the struct itself is always freed.
     ulong data = (ulong)(*(long*)buffer);
     // A null data pointer is skipped, so a buffer that never got storage can still be destroyed.
-    if (data != 0uL && preserverBuffer == 0)
+    if (data != 0uL && preserveBuffer == 0)
     {
       free(data);
     }
     free(buffer);
   }
 
-  internal static unsafe void APHLSServerGetScaledSize(_APHLSServer* self, int scrWidth, int scrHeight, int maxWith, int maxHeight, int* scaledWith, int* scaledHeight)
+  internal static unsafe void APHLSServerGetScaledSize(_APHLSServer* self, int scrWidth, int scrHeight, int maxWidth, int maxHeight, int* scaledWidth, int* scaledHeight)
   {
     float scale;
     float widthRatio;
@@ -109,9 +100,9 @@ internal partial class NativeMethods
     // The smaller of the two ratios is used so the result fits inside both limits while keeping
     // the aspect ratio. Example: a 1920x1080 source into 1280x1280 gives width ratio 0.667 and
     // height ratio 1.185, so the scale is 0.667 and the result is 1280x720.
-    heightRatio = (float)((float)maxHeight) / height;
+    heightRatio = maxHeight / height;
     width = (float)scrWidth;
-    widthRatio = (float)((float)maxWith) / width;
+    widthRatio = maxWidth / width;
     // On a tie the width ratio is used, which equals the height ratio anyway. A zero source width
     // or height divides by zero and yields infinity or NaN, so callers must pass positive sizes.
     if (heightRatio < widthRatio)
@@ -122,7 +113,7 @@ internal partial class NativeMethods
     {
       scale = widthRatio;
     }
-    *scaledWith = (int)(width * scale) & -4;
+    *scaledWidth = (int)(width * scale) & -4;
     *scaledHeight = (int)(height * scale) & 268435452;
   }
 
@@ -347,7 +338,7 @@ internal partial class NativeMethods
   {
     // Copying a message onto itself is skipped, so the copy never reads from storage it is
     // overwriting.
-    if ((long)a != (long)from)
+    if (a != from)
     {
       CastMessageCopyFrom(a, from);
     }
@@ -356,7 +347,7 @@ internal partial class NativeMethods
 
   internal static unsafe google.protobuf.Arena* CastMessageGetArena(extensions.core_api.cast_channel.CastMessage* a)
   {
-    return (google.protobuf.Arena*)0L;
+    return null;
   }
 
   /// <summary>
@@ -412,7 +403,7 @@ internal partial class NativeMethods
   {
     // A self-assignment check must come before the clearing step, because clearing the target
     // first would destroy the source when both are the same object.
-    if ((long)a != (long)_Right)
+    if (a != _Right)
     {
       StringClear(a);
       StringAssignContents(a, _Right);
@@ -468,7 +459,7 @@ internal partial class NativeMethods
   {
     ulong* larger;
     // On equal values the left pointer is returned, and the comparison is unsigned.
-    if ((ulong)(*(long*)_Left) >= (ulong)(*(long*)_Right))
+    if (*_Left >= *_Right)
     {
       larger = _Left;
     }
@@ -495,7 +486,7 @@ internal partial class NativeMethods
 
   internal static unsafe ulong StringMaxSize(std.basic_string* a)
   {
-    return 9223372036854775807UL;
+    return long.MaxValue;
   }
 
   internal static unsafe sbyte* AllocatorAllocate(std.allocator* a, ulong _Count)
@@ -514,7 +505,7 @@ internal partial class NativeMethods
     }
     else
     {
-      buffer = (void*)0L;
+      buffer = null;
     }
     return (sbyte*)buffer;
   }
@@ -539,7 +530,7 @@ internal partial class NativeMethods
     ulong* smaller;
     // On equal values the left pointer is returned, so ties resolve to the left argument just as
     // in the larger-of helper.
-    if ((ulong)(*(long*)_Right) >= (ulong)(*(long*)_Left))
+    if (*_Right >= *_Left)
     {
       smaller = _Left;
     }
@@ -614,7 +605,7 @@ internal partial class NativeMethods
     {
       return @new(_Bytes);
     }
-    return (void*)0L;
+    return null;
   }
 
   internal static unsafe std.allocator* ehi(std.allocator* a)
@@ -802,17 +793,8 @@ internal partial class NativeMethods
 
   internal static unsafe string ManagedStringFromCharArray(sbyte* charArray)
   {
-    string result;
     // A null C string maps to a null managed string instead of throwing.
-    if (charArray == null)
-    {
-      result = null;
-    }
-    else
-    {
-      result = new string(charArray);
-    }
-    return result;
+    return charArray == null ? null : new string(charArray);
   }
 
   internal static unsafe string ManagedStringFromSQString(_SQString* sqString)
@@ -917,9 +899,7 @@ internal partial class NativeMethods
   {
     // The context is a GCHandle to the managed native wrapper, and the same lifetime rule applies
     // as for the license callbacks.
-    System.IntPtr intPtr = new System.IntPtr(context);
-    System.Runtime.InteropServices.GCHandle gcHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(intPtr);
-    AirParrotNative.AirParrotNative airParrotNative = (AirParrotNative.AirParrotNative)gcHandle.Target;
-    airParrotNative.GetNativeCallback().APNativeDidUpdateAvailableDeviceListCallback();
+    GCHandle gcHandle = GCHandle.FromIntPtr((IntPtr)context);
+    ((AirParrotNative.AirParrotNative)gcHandle.Target).GetNativeCallback().APNativeDidUpdateAvailableDeviceListCallback();
   }
 }
