@@ -89,13 +89,14 @@ namespace SquirrelsWPFObjects
             if ( SquirrelsWindowsEnvironment.Is64BitOs )
             {
                 SparkleInstance = new Sparkle( UpdateEndpointUrl64, CallingAssemblyName );
+                UpdateEndpointUrl = UpdateEndpointUrl64;
             }
             else
             {
                 SparkleInstance = new Sparkle( UpdateEndpointUrl32, CallingAssemblyName );
+                UpdateEndpointUrl = UpdateEndpointUrl32;
             }
 
-            UpdateEndpointUrl  = SquirrelsWindowsEnvironment.Is64BitOs ? UpdateEndpointUrl64 : UpdateEndpointUrl32;
             UpdaterInitialized = true;
 
             return true;
